@@ -36,11 +36,12 @@ public class KillObstacle : MonoBehaviour {
         _hit = false;
         activate = true;
         bombAnimation.Play("BombIddleAnimation");
-        bombRotation.speed = Random.Range(0.5f, 3f);
+        bombRotation.speed = UnityEngine.Random.Range(0.5f, 3f);
         gameObject.transform.localScale = new Vector3(1, 1, 1);
     }
     private void Start()
     {
+        bombRotation = GetComponent<Animator>();
     }
     private void OneEnable()
     {

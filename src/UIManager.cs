@@ -384,7 +384,7 @@ public class UIManager : MonoBehaviour {
 	public void ShowFinalScore(int number)
 	{
 		// Digits
-		int length = (int)Mathf.Floor(Mathf.Log10(number) + 1); // number of Digits
+		int length = number == 0 ? 1 : (int)Mathf.Floor(Mathf.Log10(number) + 1); // number of Digits
 		int multiply = 10;
 		int subtract = 0;
 		int digitToPrint = 0;
@@ -616,7 +616,7 @@ public class UIManager : MonoBehaviour {
 			break;
 		case 1:
 			txt = "Sharp teeth";
-			Social.ReportProgress("ACHIEVEMENT_ID_MEMOS", 100f, (bool success) => {});
+			Social.ReportProgress("ACHIEVEMENT_ID_SHARP_TEETH", 100f, (bool success) => {});
 			break;
 		case 2:
 			txt = "We are lost!";
