@@ -288,8 +288,8 @@ public class Scene
     public bool Do(string line)
     {
         string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        string arg = w.Length > 1 ? w[1] : "";
         if (w.Length == 0) return true;
+        string arg = w.Length > 1 ? w[1] : "";
         if (w[0] == "wait" && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
         {
             Engine.Run(seconds);

@@ -41,6 +41,7 @@ public class gameManager : MonoBehaviour
 
     private PlayerPrefsClass _playerPrefs = new PlayerPrefsClass();
     private float _distance;
+    private int _best;
     private int _nextAchievement;
     private Vector3 _playerStart;
 
@@ -90,6 +91,7 @@ public class gameManager : MonoBehaviour
         gameStarted = true;
         _distance = 0;
         _nextAchievement = 0;
+        _best = _playerPrefs.getBestDistance();
         _playerPrefs.setTry("tryCounter", _playerPrefs.getTry("tryCounter") + 1);
         uiManager.HideUI();
     }
@@ -124,7 +126,7 @@ public class gameManager : MonoBehaviour
         _distance -= objectsVelocity.setVelocity.x * metresPerUnit * Time.deltaTime;
         int distance = (int)_distance;
         uiManager.UpdateCurDistance(distance);
-        uiManager.UpdateDistanceLeft(Mathf.Max(_playerPrefs.getBestDistance() - distance, 0));
+        uiManager.UpdateDistanceLeft(Mathf.Max(_best - distance, 0));
         if (_nextAchievement < achievements.Length && distance >= achievements[_nextAchievement])
         {
             SendAchievement(_nextAchievement++);
@@ -140,7 +142,7 @@ public class gameManager : MonoBehaviour
         }
         gameStarted = false;
         int distance = (int)_distance;
-        if (distance > _playerPrefs.getBestDistance())
+        if (distance > _best)
         {
             _playerPrefs.setBestDistance(distance);
         }

@@ -132,18 +132,17 @@ namespace UnityEngine
             GameObject copy = GameObject.Copy((GameObject)original, null, map);
             copy.name += "(Clone)";
             copy.transform.localPosition = position;
+            Object Map(Object o) => o != null && map.TryGetValue(o, out Object m) ? m : o;
             foreach (Component c in map.Values.OfType<Component>())
                 for (Type t = c.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         object v = f.GetValue(c);
-                        if (v is Object o && map.TryGetValue(o, out Object m)) f.SetValue(c, m);
-                        if (v is Object[] a)
-                        {
-                            var b = (Object[])a.Clone();
-                            for (int i = 0; i < b.Length; i++) if (b[i] != null && map.TryGetValue(b[i], out m)) b[i] = m;
-                            f.SetValue(c, b);
-                        }
+                        if (v is Object o) f.SetValue(c, Map(o));
+                        if (!(v is Object[] a)) continue;
+                        var b = (Object[])a.Clone();
+                        for (int i = 0; i < b.Length; i++) b[i] = Map(b[i]);
+                        f.SetValue(c, b);
                     }
             copy.Refresh();
             return copy;
