@@ -33,6 +33,10 @@ public class DarknessEffect : MonoBehaviour
     }
     private void FastTravel()
     {
+        if (routine != null)
+        {
+            StopCoroutine(routine);
+        }
         _spriteRender.color = Color.red;
     }
     private void FinishTravel()

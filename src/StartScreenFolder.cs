@@ -110,6 +110,7 @@ public class StartScreenFolder : MonoBehaviour
             {
                 startWrap = true;
                 rowNum = i;
+                wrapcount = 0;
             }
 
             if (!startWrap)

@@ -14,8 +14,8 @@ public class TileGizmo : MonoBehaviour
     {
         _screenSize = pixelPerfectCamera.nativeResolution.x;
         Gizmos.color = Color.blue;
-        Gizmos.DrawLine(transform.position, new Vector3(transform.position.x + _screenSize, 0, 0));
-        Gizmos.DrawLine(new Vector3(transform.position.x + _screenSize, 0, 0), new Vector3(transform.position.x + _screenSize, 300, 0));
+        Gizmos.DrawLine(transform.position, new Vector3(transform.position.x + _screenSize, transform.position.y, transform.position.z));
+        Gizmos.DrawLine(new Vector3(transform.position.x + _screenSize, transform.position.y, transform.position.z), new Vector3(transform.position.x + _screenSize, transform.position.y + 300, transform.position.z));
 
     }
 

@@ -1073,7 +1073,7 @@ public class UIManager : MonoBehaviour {
 		yield return new WaitForSeconds (delay);
 
 		if (dir == ANIMDIRECTION.top) {
-			while (timer < duration) {
+			while (timer < 1) {
 
 				timer += Time.deltaTime / duration;
 				float posY = from + bounceType.Evaluate (timer) * (finalPos + (from * back));
@@ -1087,7 +1087,7 @@ public class UIManager : MonoBehaviour {
 		}
 
 		if (dir == ANIMDIRECTION.right) {
-			while (timer < duration) {
+			while (timer < 1) {
 
 				timer += Time.deltaTime / duration;
 				float posX = from + bounceType.Evaluate(timer) * (finalPos + (from * back));
