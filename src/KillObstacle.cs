@@ -43,7 +43,7 @@ public class KillObstacle : MonoBehaviour {
     {
         bombRotation = GetComponent<Animator>();
     }
-    private void OneEnable()
+    private void OnEnable()
     {
     }
     private void OnDisable()
@@ -70,7 +70,7 @@ public class KillObstacle : MonoBehaviour {
                     // The most recently collected power-up is spent first; the fish colour then
                     // follows the new top of the stack.
                     _powerUp = _mainPlayerScript.StackPowerUp.Pop();
-                    userPowerUp(_powerUp);
+                    usePowerUp(_powerUp);
                     if (_mainPlayerScript.StackPowerUp.Count == 0) // If the player has no more PowerUps
                     {
                         _mainPlayerScript.SetFishColor();
@@ -105,7 +105,7 @@ public class KillObstacle : MonoBehaviour {
             () => { Camera.main.transform.position = pixelPerfectCamera.camPos; }
         );
     }
-    private void userPowerUp(PowerUp.EnumPowerUp powerUp)
+    private void usePowerUp(PowerUp.EnumPowerUp powerUp)
     {
         // Listeners hear of the power-up before its effect runs.
         SendPowerUpUsed(powerUp);

@@ -126,11 +126,11 @@ public class MainPlayer : MonoBehaviour
     IEnumerator TravelFast()
     {
         SendTravelFast();
-        gameManager.GAMESPPED *= 2;
-        objectsVelocity.setVelocity.x = gameManager.GAMESPPED;
+        gameManager.GAMESPEED *= 2;
+        objectsVelocity.setVelocity.x = gameManager.GAMESPEED;
         yield return new WaitForSeconds(fastTravelTime);
-        gameManager.GAMESPPED /= 2;
-        objectsVelocity.setVelocity.x = gameManager.GAMESPPED;
+        gameManager.GAMESPEED /= 2;
+        objectsVelocity.setVelocity.x = gameManager.GAMESPEED;
         SendFinishFast();
     }
 }

@@ -30,7 +30,7 @@ public class StartScreenFolder : MonoBehaviour
         _selectedColor = colorType[0];
     }
 
-    public void UseTransiction(int type)
+    public void UseTransition(int type)
     {
         timeSleep = 0;
         foldSpeed = 80;

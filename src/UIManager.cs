@@ -221,7 +221,7 @@ public class UIManager : MonoBehaviour {
 		Chartboost.didClickInterstitial += didCloseInterstitial;
 		Chartboost.didCloseInterstitial += didCloseInterstitial;
 
-		Chartboost.didCompleteRewardedVideo += HideChangeCalorSuccess;
+		Chartboost.didCompleteRewardedVideo += HideChangeColorSuccess;
 		Chartboost.didFailToLoadRewardedVideo += ChartboostRewardFailed;
 	}
 
@@ -231,7 +231,7 @@ public class UIManager : MonoBehaviour {
 		Chartboost.didClickInterstitial -= didCloseInterstitial;
 		Chartboost.didCloseInterstitial -= didCloseInterstitial;
 
-		Chartboost.didCompleteRewardedVideo -= HideChangeCalorSuccess;
+		Chartboost.didCompleteRewardedVideo -= HideChangeColorSuccess;
 		Chartboost.didFailToLoadRewardedVideo -= ChartboostRewardFailed;
 	}
 
@@ -309,9 +309,9 @@ public class UIManager : MonoBehaviour {
 		ImgSaturday.SetActive(false);
 
 		if (CurGametype == GameType.TYPE.daily)
-			folder.UseTransiction (0);
+			folder.UseTransition (0);
 		else
-			folder.UseTransiction (1);
+			folder.UseTransition (1);
 	
 		if (CurGametype == GameType.TYPE.daily) {
 			BtGameType.GetComponent<Image> ().color = UiColor [0];
@@ -568,16 +568,16 @@ public class UIManager : MonoBehaviour {
 		int indexUi = (int)powerup - 2;
 
 		GameObject powerUpOb = PowerUpUsedPanel.transform.GetChild (indexUi).gameObject;
-		Animator powerupAnointment = powerUpOb.GetComponent<Animator> ();
+		Animator powerUpAnimator = powerUpOb.GetComponent<Animator> ();
 
 		powerUpOb.SetActive (true);
 
-		StartCoroutine (StartPowerUpanimation(powerupAnointment, delegate {
+		StartCoroutine (StartPowerUpAnimation(powerUpAnimator, delegate {
 			powerUpOb.SetActive(false);
 		}));
 	}
 
-	IEnumerator StartPowerUpanimation(Animator powerUpAnimator, System.Action OnComplete)
+	IEnumerator StartPowerUpAnimation(Animator powerUpAnimator, System.Action OnComplete)
 	{
 
 		while (powerUpAnimator.GetCurrentAnimatorStateInfo (0).normalizedTime < 0.85f) {
@@ -993,7 +993,7 @@ public class UIManager : MonoBehaviour {
 		googleAnalytics.LogEvent (new EventHitBuilder().SetEventCategory("PowerUp").SetEventAction(gameManager.SELECTEDPOWERUP.ToString()));
 	}
 
-	public void HideChangeCalorSuccess(CBLocation location, int reward)
+	public void HideChangeColorSuccess(CBLocation location, int reward)
 	{
 		GivePowerUp ();
 	}

@@ -22,7 +22,7 @@ public class gameManager : MonoBehaviour
     /// <summary>
     /// The world's speed along x; negative, so the world moves left.
     /// </summary>
-    public static float GAMESPPED = -300f;
+    public static float GAMESPEED = -300f;
 
     public static PowerUp.EnumPowerUp SELECTEDPOWERUP;
 

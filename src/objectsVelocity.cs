@@ -9,9 +9,9 @@ public class objectsVelocity : MonoBehaviour {
 
     void Awake()
     {
-        // Static and shared: every instance rewrites it from GAMESPPED, so all share one base
+        // Static and shared: every instance rewrites it from GAMESPEED, so all share one base
         // speed.
-        setVelocity = new Vector2(gameManager.GAMESPPED, 0f);
+        setVelocity = new Vector2(gameManager.GAMESPEED, 0f);
         _body2d = GetComponent<Rigidbody2D>();
     }
     void FixedUpdate()

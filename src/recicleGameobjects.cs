@@ -27,17 +27,17 @@ public class recicleGameobjects : MonoBehaviour
     {
         // The object is made active before its components restart.
         gameObject.SetActive(true);
-        foreach (IRecycle recylable in _recycleComponents)
+        foreach (IRecycle recyclable in _recycleComponents)
         {
-            recylable.Restart();
+            recyclable.Restart();
         }
     }
     public void ShutDown()
     {
         gameObject.SetActive(false);
-        foreach (IRecycle recylable in _recycleComponents)
+        foreach (IRecycle recyclable in _recycleComponents)
         {
-            recylable.ShutDown();
+            recyclable.ShutDown();
         }
     }
 }

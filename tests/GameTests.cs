@@ -20,7 +20,7 @@ public class GameTests : IDisposable
     {
         Engine.Reset();
         gameManager.DOGMODE = false;
-        gameManager.GAMESPPED = -300;
+        gameManager.GAMESPEED = -300;
         Console.SetOut(_log);
         s = new Scene();
     }
@@ -379,7 +379,7 @@ public class GameTests : IDisposable
         Assert.Equal(-600, Object.FindObjectsOfType<TileOffset>()[0].GetComponent<Rigidbody2D>().velocity.x);
         Engine.Run(3);
         Assert.Equal(s.darkness.ZoneColor[0], DarknessColor);
-        Assert.Equal(-300, gameManager.GAMESPPED);
+        Assert.Equal(-300, gameManager.GAMESPEED);
     }
 
     [Fact]
