@@ -140,19 +140,19 @@ public class KillObstacle : MonoBehaviour {
         // The grandparent holds every zone, so every obstacle in every zone is deactivated, gets a
         // Humo effect and is handed to the player.
         int numberOfZones = transform.parent.parent.childCount;
-        GameObject[] zonesPrefab = new GameObject[numberOfZones];
+        GameObject[] zones = new GameObject[numberOfZones];
         var zoneObjects = new System.Collections.Generic.List<GameObject>();
 
         for (int i = 0; i < numberOfZones; i++)
         {
-            zonesPrefab[i] = transform.parent.parent.GetChild(i).gameObject;
-            for (int j = 0; j < zonesPrefab[i].transform.childCount; j++)
+            zones[i] = transform.parent.parent.GetChild(i).gameObject;
+            for (int j = 0; j < zones[i].transform.childCount; j++)
             {
-                zoneObjects.Add(zonesPrefab[i].transform.GetChild(j).gameObject);
+                zoneObjects.Add(zones[i].transform.GetChild(j).gameObject);
                 // Every zone child must carry a KillObstacle, or this throws.
-                zonesPrefab[i].transform.GetChild(j).gameObject.GetComponent<KillObstacle>().activate = false;
+                zones[i].transform.GetChild(j).gameObject.GetComponent<KillObstacle>().activate = false;
                 gameObjectUtil.Instantiate(Resources.Load("PowerUp/Humo", typeof(GameObject)) as GameObject,
-                    zonesPrefab[i].transform.GetChild(j).position);
+                    zones[i].transform.GetChild(j).position);
             }
         }
         _mainPlayerScript.ActivateBluePowerUp(zoneObjects);
@@ -166,15 +166,15 @@ public class KillObstacle : MonoBehaviour {
         _mainPlayerScript.ActivateAquaPowerUp();
         // Covers only this zone, including this bomb: each obstacle spawns an IceBerg rising to y
         // 1200 over 1 second, then shrinks to zero and deactivates.
-        int numberOfZones = transform.parent.childCount;
-        for (int i = 0; i < numberOfZones; i++)
+        int numberOfObstacles = transform.parent.childCount;
+        for (int i = 0; i < numberOfObstacles; i++)
         {
-            GameObject gameObject1 = gameObjectUtil.Instantiate(Resources.Load("PowerUp/IceBerg", typeof(GameObject)) as GameObject
+            GameObject iceBerg = gameObjectUtil.Instantiate(Resources.Load("PowerUp/IceBerg", typeof(GameObject)) as GameObject
                 , transform.parent.GetChild(i).position);
-            gameObject1.transform.DOMoveY(1200f, 1f, false);
-            var kb = transform.parent.GetChild(i).GetComponent<KillObstacle>();
+            iceBerg.transform.DOMoveY(1200f, 1f, false);
+            var bomb = transform.parent.GetChild(i).GetComponent<KillObstacle>();
             transform.parent.GetChild(i).gameObject.transform.localScale = Vector3.zero;
-            kb.activate = false;
+            bomb.activate = false;
         }
     }
     private void RedPowerUp()
@@ -197,11 +197,11 @@ public class KillObstacle : MonoBehaviour {
 
         // Same zone scope as Aqua, but obstacles keep their scale; each is only deactivated and
         // gets a trevol.
-        var numberOfZones = transform.parent.childCount;
-        for (int i = 0; i < numberOfZones; i++)
+        var numberOfObstacles = transform.parent.childCount;
+        for (int i = 0; i < numberOfObstacles; i++)
         {
-            var kb = transform.parent.GetChild(i).GetComponent<KillObstacle>();
-            kb.activate = false;
+            var bomb = transform.parent.GetChild(i).GetComponent<KillObstacle>();
+            bomb.activate = false;
             gameObjectUtil.Instantiate(Resources.Load("PowerUp/trevol", typeof(GameObject)) as GameObject, transform.parent.GetChild(i).position);
         }
     }

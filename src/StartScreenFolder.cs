@@ -15,7 +15,7 @@ public class StartScreenFolder : MonoBehaviour
     private int _gridSize = 256;
     private int _blockCount = 80;
 
-    private int _rols = 10;
+    private int _rowLength = 10;
 
     public Color[] colorType;
 
@@ -53,7 +53,7 @@ public class StartScreenFolder : MonoBehaviour
         {
             // Each new row resets x and moves y up by one grid step, so the first row sits at y =
             // 256, not 0.
-            if (i % _rols == 0)
+            if (i % _rowLength == 0)
             {
                 posX = 0;
                 posY += _gridSize;
@@ -106,7 +106,7 @@ public class StartScreenFolder : MonoBehaviour
         {
             // The first row plays left to right; from index 10 onward, rows are started in reverse
             // order within the row.
-            if (i % _rols == 0 && i > 0)
+            if (i % _rowLength == 0 && i > 0)
             {
                 startWrap = true;
                 rowNum = i;
@@ -119,9 +119,9 @@ public class StartScreenFolder : MonoBehaviour
             }
             else if (startWrap)
             {
-                StartCoroutine(startFolder(_blocksAnimation[rowNum + (_rols - 1) - wrapcount], i));
+                StartCoroutine(startFolder(_blocksAnimation[rowNum + (_rowLength - 1) - wrapcount], i));
                 wrapcount += 1;
-                if (wrapcount > _rols)
+                if (wrapcount > _rowLength)
                 {
                     StartCoroutine(startFolder(_blocksAnimation[rowNum], i));
                     startWrap = false;

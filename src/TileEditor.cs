@@ -15,11 +15,11 @@ public class TileEditor : MonoBehaviour {
     /// </summary>
     public GameObject createTile(Vector3 pos, int index)
     {
-        GameObject m = Instantiate(tile, pos, Quaternion.identity) as GameObject;
-        m.transform.parent = this.gameObject.transform;
-        m.name = "tile" + index;
+        GameObject newTile = Instantiate(tile, pos, Quaternion.identity) as GameObject;
+        newTile.transform.parent = this.gameObject.transform;
+        newTile.name = "tile" + index;
 
-        return m;
+        return newTile;
     }
 
 }

@@ -5,17 +5,17 @@ public class obstacle : MonoBehaviour, IRecycle
     
     public void Restart()
     {
-        SpriteRenderer s = GetComponent<SpriteRenderer>();
+        SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
 
-        BoxCollider2D b = GetComponent<BoxCollider2D>();
+        BoxCollider2D boxCollider = GetComponent<BoxCollider2D>();
 
-        Vector3 v = s.bounds.size;
-        v.y += colliderOffset.y;
+        Vector3 size = spriteRenderer.bounds.size;
+        size.y += colliderOffset.y;
 
-        b.size = v;
+        boxCollider.size = size;
         // A sprite 10 high with colliderOffset.y 2 gives a box 12 high at offset 4, spanning -2 to
         // 10.
-        b.offset = new Vector2(-colliderOffset.x, b.size.y / 2 - colliderOffset.y);
+        boxCollider.offset = new Vector2(-colliderOffset.x, boxCollider.size.y / 2 - colliderOffset.y);
     }
 
     public void ShutDown()
