@@ -99,7 +99,6 @@ public class KillObstacle : MonoBehaviour {
     {
         gameObject.transform.DOScale(0, 1).SetEase(Ease.OutBounce);
 
-        Vector3 origPos = Camera.main.transform.position;
         // Ends at pixelPerfectCamera.camPos, so overlapping shakes all settle on the same spot.
         Camera.main.transform.DOShakePosition(0.5f, 50, 10, 90, false).OnComplete(
             () => { Camera.main.transform.position = pixelPerfectCamera.camPos; }

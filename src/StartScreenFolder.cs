@@ -36,7 +36,7 @@ public class StartScreenFolder : MonoBehaviour
         foldSpeed = 80;
         transform.position = new Vector3(transform.position.x, transform.position.y, 200);
         // Type 0 picks the first colour; any other value picks the second.
-        _selectedColor = (type == 0) ? _selectedColor = colorType[0] : _selectedColor = colorType[1];
+        _selectedColor = (type == 0) ? colorType[0] : colorType[1];
         StartAnimation();
     }
 

@@ -38,14 +38,12 @@ public class TileSpawner : MonoBehaviour
         // mode resumes the cycle.
         if (tileType == EnumDay.dailyName.RandomTile.ToString())
         {
-            Transform newTransform = transform;
-            GameObject myObject = gameObjectUtil.Instantiate(prefabs[Random.Range(0, prefabs.Length)], newTransform.position);
+            gameObjectUtil.Instantiate(prefabs[Random.Range(0, prefabs.Length)], transform.position);
             counter = (counter < prefabs.Length - 1) ? counter + 1 : 0;
         }
         else
         {
-            Transform newTransform = transform;
-            GameObject myObject = gameObjectUtil.Instantiate(prefabs[counter], newTransform.position);
+            gameObjectUtil.Instantiate(prefabs[counter], transform.position);
             // Wraps to 0 after the last prefab: with 3 prefabs counter goes 0, 1, 2, 0.
             counter = (counter < prefabs.Length - 1) ? counter + 1 : 0;
         }

@@ -443,11 +443,9 @@ public class UIManager : MonoBehaviour {
 			Social.ReportScore (number, "LEADERBOARD_ID_RANDOM", (bool success) => {});
 		}
 
-		uint distanceGooglePlay = (uint)number;
-		PlayGamesPlatform.Instance.Events.IncrementEvent("EVENT_ID_DISTANCE", distanceGooglePlay);
+		PlayGamesPlatform.Instance.Events.IncrementEvent("EVENT_ID_DISTANCE", (uint)number);
 
-		uint tryPlayGooglePlay = (uint)_playerPrefs.getTry("tryCounter");
-		PlayGamesPlatform.Instance.Events.IncrementEvent("EVENT_ID_TRIES", tryPlayGooglePlay);
+		PlayGamesPlatform.Instance.Events.IncrementEvent("EVENT_ID_TRIES", (uint)_playerPrefs.getTry("tryCounter"));
 
 	}
 
@@ -539,7 +537,7 @@ public class UIManager : MonoBehaviour {
 		int subtract = 0;
 		int digitToPrint = 0;
 
-		_starRect.anchoredPosition = new Vector2 ((float)length * -100 +  (_starRect.rect.width/2) * -1, 0);
+		_starRect.anchoredPosition = new Vector2 (length * -100 +  (_starRect.rect.width/2) * -1, 0);
 
 		for(int i = 0; i < length; i++)
 		{

@@ -22,8 +22,7 @@ public class spawner : MonoBehaviour {
 
         if (active)
         {
-            Transform newTransform = transform;
-            GameObject myObject = gameObjectUtil.Instantiate(prefabs[Random.Range(0, prefabs.Length)], newTransform.position);
+            gameObjectUtil.Instantiate(prefabs[Random.Range(0, prefabs.Length)], transform.position);
             ResetDelay();
         }
 
