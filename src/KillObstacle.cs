@@ -37,7 +37,7 @@ public class KillObstacle : MonoBehaviour {
         activate = true;
         bombAnimation.Play("BombIddleAnimation");
         bombRotation.speed = UnityEngine.Random.Range(0.5f, 3f);
-        gameObject.transform.localScale = new Vector3(1, 1, 1);
+        gameObject.transform.localScale = Vector3.one;
     }
     private void Start()
     {

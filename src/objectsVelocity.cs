@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class objectsVelocity : MonoBehaviour {
 
-    public static Vector2 setVelocity = new Vector2(0f, 0f);
+    public static Vector2 setVelocity = Vector2.zero;
 
     public float offSetSpeed = 0;
     private Rigidbody2D _body2d;
